@@ -14,7 +14,7 @@ namespace UnityEngine
         /// </summary>
         public static GameObject Instantiate(GameObject original, Vector3 position, Quaternion rotation)
         {
-            var copy = new GameObject(original.name + "(Clone)") { tag = original.tag, hideFlags = original.hideFlags };
+            var copy = new GameObject(original.name + "(Clone)") { tag = original.tag };
             copy.transform.position = position;
             copy.transform.rotation = rotation;
             copy.transform.localScale = original.transform.localScale;
@@ -22,10 +22,6 @@ namespace UnityEngine
             {
                 var clone = (Component)component.MemberwiseClone();
                 clone.gameObject = copy;
-                if (clone is MonoBehaviour behaviour)
-                {
-                    behaviour.started = false;
-                }
                 copy.components.Add(clone);
             }
             return copy;
